@@ -96,7 +96,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
     bool StartUpFirst = true;
 
 
-    string hover;
+    string hover = string.Empty;
     /// <summary>
     /// Frames since the mouse last hovered any button. A click advances text only after more than 4
     /// such frames, so a click that lands on a button is not also taken as "next line".
