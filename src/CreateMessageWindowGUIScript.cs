@@ -1132,7 +1132,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                                 show_message = text;
                                 show_next_text = true;
 
-                                if (PanelResetflg = true)
+                                if (PanelResetflg)
                                 {
                                     PanelResetflg = false;
                                     SingletonMonoBehaviour<FadeCamera>.Instance.ResetPanel();
@@ -1753,20 +1753,20 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             if (!show_skip)
             {
 
-                // K shows the next line in full at once: m_textPos is set to the full length and
-                // the counter moves on.
+                // K shows the next line in full at once: the counter moves on first, as in
+                // SkipGoOnReading, and m_textPos is set to the full length.
                 show_next_text = false;
                 waittime = 0f;
                 m_textPos = 0;
 
                 backupmes = text;
                 show_name_window = false;
+                LoadScenarioScript.ShowTextNumPlus();
 
                 text = LoadScenarioScript.GetShowText();
                 text_num = LoadScenarioScript.GetShowTextLength();
 
                 m_textPos = (LoadScenarioScript.GetShowTextLength());
-                LoadScenarioScript.ShowTextNumPlus();
 
                 CreateSeScript.instanse.LoadSE("sys_yes");
                 Debug.Log("Skip");
@@ -1871,8 +1871,8 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Arrow keys move a highlight through the choices and Enter picks one. Down only goes past row
-    /// 2, 3 or 4 when the menu has that many rows (jumpstg[0] "7", "9", "11"). Up from no highlight
+    /// Arrow keys move a highlight through the choices and Enter picks one. Down stops at the last
+    /// row of the menu: row 2, 3, 4 or 6 for jumpstg[0] "5", "7", "9" or "13". Up from no highlight
     /// starts at row 1.
     /// </summary>
     private void CursorControll()
@@ -1885,14 +1885,16 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             else if (CursorNum == 3) { CursorNum = 2; }
             else if (CursorNum == 4) { CursorNum = 3; }
             else if (CursorNum == 5) { CursorNum = 4; }
+            else if (CursorNum == 6) { CursorNum = 5; }
         }
         else if (Input.GetKeyDown(KeyCode.DownArrow))
         {
             if (CursorNum == 0) { CursorNum = 1; }
             else if (CursorNum == 1) { CursorNum = 2; }
-            else if (CursorNum == 2 && jumpstg[0] == "7") { CursorNum = 3; }
-            else if (CursorNum == 3 && jumpstg[0] == "9") { CursorNum = 4; }
-            else if (CursorNum == 4 && jumpstg[0] == "11") { CursorNum = 5; }
+            else if (CursorNum == 2 && (jumpstg[0] == "7" || jumpstg[0] == "9" || jumpstg[0] == "13")) { CursorNum = 3; }
+            else if (CursorNum == 3 && (jumpstg[0] == "9" || jumpstg[0] == "13")) { CursorNum = 4; }
+            else if (CursorNum == 4 && jumpstg[0] == "13") { CursorNum = 5; }
+            else if (CursorNum == 5 && jumpstg[0] == "13") { CursorNum = 6; }
         }
         else if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter))
         {
@@ -1941,6 +1943,15 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 wait_select = false;
                 stop_scenario = false;
                 stringjumpname = jumpstg[9];
+                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                CallClick();
+            }
+            else if (CursorNum == 6)
+            {
+                clickbutton = true;
+                wait_select = false;
+                stop_scenario = false;
+                stringjumpname = jumpstg[11];
                 LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
                 CallClick();
             }
