@@ -27,7 +27,7 @@ public class ScenePlayer
     AudioSource[] sources = new AudioSource[3];
 
     /// <summary>
-    /// A new start of the player: no prefs, no input, a window of 1280x720.
+    /// A new start of the player: no prefs, no input, the mouse at 0,0, a window of 1280x720.
     /// </summary>
     public ScenePlayer(TextWriter output)
     {
@@ -35,6 +35,7 @@ public class ScenePlayer
         PlayerPrefs.DeleteAll();
         Input.held.Clear();
         Input.mouseHeld[0] = Input.mouseHeld[1] = false;
+        Input.pointer = new Vector2(0f, 0f);
         Screen.SetResolution(1280, 720, false);
     }
 
