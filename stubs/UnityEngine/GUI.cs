@@ -25,7 +25,7 @@ namespace UnityEngine
 
         public static void DrawTexture(Rect position, Texture image)
         {
-            string tint = color.ToString() == Color.white.ToString() ? string.Empty : " color " + color;
+            string tint = color.Equals(Color.white) ? string.Empty : " color " + color;
             drawn.Add("texture " + Name(image) + " " + position + tint);
         }
 
