@@ -63,14 +63,16 @@ public class LoadScenarioScript : MonoBehaviour
         }
 
         string line = Scenario[ShowTextNum];
+        string text = GetShowText();
         if (line.StartsWith("#wait ")) { CreateMessageWindowGUIScript.instanse.WaitTime(line.Substring(6)); }
         else if (line.StartsWith("#voice ")) { nextvoice = line.Substring(7); }
         else if (line.StartsWith("#bg ")) { Sprite2DBGImageScript.instanse.ChengeBGStart(line.Substring(4)); }
         else if (line.StartsWith("#select ")) { Select(line.Substring(8).Split(',')); }
-        else if (GetShowText() != string.Empty)
+        else if (text != string.Empty)
         {
+            // The text is the whole line unless a 【name】 stands before it.
             string name = string.Empty;
-            if (line.StartsWith("【") && line.IndexOf("】") > 0)
+            if (text != line)
             {
                 name = line.Substring(1, line.IndexOf("】") - 1);
                 CreateMessageWindowGUIScript.instanse.ShowName(name);
@@ -80,7 +82,7 @@ public class LoadScenarioScript : MonoBehaviour
             linevoice = nextvoice;
             nextvoice = "empty";
             if (linevoice != "empty") { CreateVoiceScript.instanse.LoadVoice(linevoice); }
-            AddLog(name + GetShowText(), linevoice);
+            AddLog(name + text, linevoice);
         }
     }
 
