@@ -55,12 +55,13 @@ public class LoadScenarioScript : MonoBehaviour
         if (ShowTextNum < Scenario.Length) { ShowTextNum++; }
         if (ShowTextNum == Scenario.Length) { return; }
 
-        // A line not read before stops the skip of read text.
+        // A line not read before stops the skip of read text; a line read before lets it run on.
         if (didread[ShowTextNum] == 0)
         {
             didread[ShowTextNum] = 1;
             CreateMessageWindowGUIScript.instanse.didc = 0;
         }
+        else { CreateMessageWindowGUIScript.instanse.didc = 1; }
 
         string line = Scenario[ShowTextNum];
         string text = GetShowText();

@@ -76,8 +76,7 @@ public class RuleTests
         using Game g = new Game(Enumerable.Range(0, 30).Select(i => "行" + i).ToArray());
         Directory.CreateDirectory(g.Saved(string.Empty));
         File.WriteAllText(g.Saved("didread"), new string('1', 10));
-        // didc starts at 0, so the first skip stops at once; the second runs on to line 10.
-        g.Start("NonReadSkip 1").Run("frames 5", "key K", "frames 30", "key K", "frames 30");
+        g.Start("NonReadSkip 1").Run("frames 5", "key K", "frames 30");
         Assert.Equal(10, LoadScenarioScript.ShowTextNum);
     }
 
