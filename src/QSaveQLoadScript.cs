@@ -53,16 +53,20 @@ public class QSaveQLoadScript : MonoBehaviour
 
     /// <summary>
     /// Writes savedata{slot:00}d from the line on screen and keeps it as the current game data. The
-    /// read marks are written too.
+    /// read marks are written too. On a "#select" the line before it is kept, so that a return shows
+    /// the question again and the next step opens the menu anew.
     /// </summary>
     public void SaveGameData(int slot)
     {
         CreateMessageWindowGUIScript window = CreateMessageWindowGUIScript.instanse;
+        int at = LoadScenarioScript.ShowTextNum;
+        if (at > 0 && at < LoadScenarioScript.Scenario.Length && LoadScenarioScript.Scenario[at].StartsWith("#select ")) { LoadScenarioScript.ShowTextNum--; }
         gamedata = new string[] { LoadScenarioScript.ShowTextNum.ToString(),
                                   window.show_name_window ? window.show_name : "empty",
                                   LoadScenarioScript.linevoice,
                                   LoadScenarioScript.GetShowText(),
                                   Sprite2DBGImageScript.instanse.bgname };
+        LoadScenarioScript.ShowTextNum = at;
         File.WriteAllLines(FileLoad.SavePath() + "/savedata" + slot.ToString("00") + "d", gamedata);
         File.WriteAllText(FileLoad.SavePath() + "/didread", string.Concat(LoadScenarioScript.didread));
     }
@@ -76,11 +80,12 @@ public class QSaveQLoadScript : MonoBehaviour
     }
 
     /// <summary>
-    /// The scenario counter back from the game data.
+    /// The scenario counter and the voice of its line back from the game data.
     /// </summary>
     public void AgainGameData1()
     {
         LoadScenarioScript.ShowTextNum = int.Parse(gamedata[0]);
+        LoadScenarioScript.linevoice = gamedata[2];
     }
 
     /// <summary>

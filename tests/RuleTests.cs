@@ -60,6 +60,25 @@ public class RuleTests
     }
 
     [Fact]
+    public void AJumpWhileAMenuIsOpenBringsBackTheQuestionAndTheMenu()
+    {
+        using Game g = new Game("どれにする？", "#select *a,りんご,*b,みかん", "*a", "りんごを選んだ。", "*b", "みかんを選んだ。");
+        g.Start().Run("frames 30", "click 640 300", "frames 10", "click 1225 584", "frames 60", "pref from GameConfig");
+        Assert.Equal("どれにする？", Game.Message(g.Run("level GameMain", "frames 30")));
+        string s = g.Run("move 640 400", "frames 30", "click 640 400", "frames 10", "click 640 280", "frames 60");
+        Assert.Equal("みかんを選んだ。", Game.Message(s));
+    }
+
+    [Fact]
+    public void ComingBackKeepsTheVoiceOfTheLineForTheNextSave()
+    {
+        using Game g = new Game("前。", "#voice v001", "【こずえ】声つき。", "後。");
+        g.Start().Run("frames 10", "click 640 300", "frames 10", "key S", "frames 60", "pref from SaveScene", "level GameMain");
+        g.Run("frames 10", "key S", "frames 60");
+        Assert.Equal("v001", File.ReadAllLines(g.Saved("savedata99d"))[2]);
+    }
+
+    [Fact]
     public void ChoicesReadInAnEarlierRunAreGrey()
     {
         using Game g = new Game("問い", "#select *a,あ,*b,い", "*a", "あの先", "*b", "いの先");
