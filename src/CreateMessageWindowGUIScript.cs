@@ -3119,6 +3119,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             wind = wind.Replace("[r]", "\n");
         }
         show_message = wind;
+        text = wind;
         waittime = 0f;
         show_msg_window = true;
         show_next_text = true;

@@ -65,8 +65,10 @@ public class RuleTests
         using Game g = new Game("どれにする？", "#select *a,りんご,*b,みかん", "*a", "りんごを選んだ。", "*b", "みかんを選んだ。");
         g.Start().Run("frames 30", "click 640 300", "frames 10", "click 1225 584", "frames 60", "pref from GameConfig");
         Assert.Equal("どれにする？", Game.Message(g.Run("level GameMain", "frames 30")));
-        string s = g.Run("move 640 400", "frames 30", "click 640 400", "frames 10", "click 640 280", "frames 60");
-        Assert.Equal("みかんを選んだ。", Game.Message(s));
+        string s = g.Run("move 640 400", "frames 30", "click 640 400", "frames 10");
+        Assert.Contains("button \"みかん\" 370,270", s);
+        Assert.Equal("どれにする？", Game.Message(s));
+        Assert.Equal("みかんを選んだ。", Game.Message(g.Run("click 640 280", "frames 60")));
     }
 
     [Fact]
