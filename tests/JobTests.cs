@@ -124,7 +124,7 @@ public class JobTests
         Assert.Equal(0, Sprite2DBGImageScript.chenge_bg_prosses);
         Assert.Contains("sprite Background street", s);
         Assert.Equal("後の行です", Game.Message(s));
-        // The fade-in runs its full time while the line types (issue 8).
+        // The panel is reset at the first line end only, so this fade-in runs its full time.
         Assert.Contains("texture fade 0,0 1280x720 color 0.00,0.00,0.00,0.", s);
     }
 
