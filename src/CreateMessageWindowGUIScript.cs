@@ -494,9 +494,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
     void StartSystem()
     {
 
-        GameObject scenarioAsset;
-        scenarioAsset = GameObject.Find("Main Camera");
-
         GameFrom = PlayerPrefs.GetString("from");
         // A non-empty jump target marks a scene replay. Save, load and quick buttons are then
         // shown greyed and do not react.
@@ -517,20 +514,20 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
 
         // Window style setting: "0" to "10" pick the skins mes_window0 to mes_window100. "false"
         // keeps the skin loaded above, and any other value is used as a texture name as it is.
-        System.String ccc = QSaveQLoadScript.instanse.ExSet01;
-        if (ccc == "0") { ccc = "mes_window0"; }
-        else if (ccc == "1") { ccc = "mes_window10"; }
-        else if (ccc == "2") { ccc = "mes_window20"; }
-        else if (ccc == "3") { ccc = "mes_window30"; }
-        else if (ccc == "4") { ccc = "mes_window40"; }
-        else if (ccc == "5") { ccc = "mes_window50"; }
-        else if (ccc == "6") { ccc = "mes_window60"; }
-        else if (ccc == "7") { ccc = "mes_window70"; }
-        else if (ccc == "8") { ccc = "mes_window80"; }
-        else if (ccc == "9") { ccc = "mes_window90"; }
-        else if (ccc == "10") { ccc = "mes_window100"; }
+        string skin = QSaveQLoadScript.instanse.ExSet01;
+        if (skin == "0") { skin = "mes_window0"; }
+        else if (skin == "1") { skin = "mes_window10"; }
+        else if (skin == "2") { skin = "mes_window20"; }
+        else if (skin == "3") { skin = "mes_window30"; }
+        else if (skin == "4") { skin = "mes_window40"; }
+        else if (skin == "5") { skin = "mes_window50"; }
+        else if (skin == "6") { skin = "mes_window60"; }
+        else if (skin == "7") { skin = "mes_window70"; }
+        else if (skin == "8") { skin = "mes_window80"; }
+        else if (skin == "9") { skin = "mes_window90"; }
+        else if (skin == "10") { skin = "mes_window100"; }
 
-        if (ccc != "false") { t2d[0] = FileLoad.LoadTexture2D("sysimage", ccc); }
+        if (skin != "false") { t2d[0] = FileLoad.LoadTexture2D("sysimage", skin); }
 
         // テクスチャから座標に変換する
         SetPos();
@@ -611,8 +608,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             btn[6] = FileLoad.LoadTexture2D("sysimage", Sys_loadN);
         }
 
-        string scfile = string.Empty;
-        scfile = FileLoad.SavePath() + "/savedata00d";
+        string scfile = FileLoad.SavePath() + "/savedata00d";
 
         // The quick save uses slot 0, stored as savedata00d. Without it, quick load stays off
         // until a quick save is made.
@@ -678,15 +674,15 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
 
             clickbutton = false;
 
-            string aaaa = QSaveQLoadScript.instanse.ReturnVoicename();
-            string bbbb = QSaveQLoadScript.instanse.ReturnText();
+            string voicename = QSaveQLoadScript.instanse.ReturnVoicename();
+            string logtext = QSaveQLoadScript.instanse.ReturnText();
 
-            Debug.Log(aaaa);
+            Debug.Log(voicename);
             // "empty" is the no-voice sentinel, the same as an empty string. logs_vs marks whether
             // the entry has a voice to replay (1) or not (0).
-            if (aaaa != string.Empty && aaaa != "empty")
+            if (voicename != string.Empty && voicename != "empty")
             {
-                LoadScenarioScript.log_voice[LoadScenarioScript.log_num] = aaaa;
+                LoadScenarioScript.log_voice[LoadScenarioScript.log_num] = voicename;
                 LoadScenarioScript.logs_vs[LoadScenarioScript.log_num] = 1;
             }
             else
@@ -694,7 +690,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 LoadScenarioScript.log_voice[LoadScenarioScript.log_num] = "empty";
                 LoadScenarioScript.logs_vs[LoadScenarioScript.log_num] = 0;
             }
-            LoadScenarioScript.logs[LoadScenarioScript.log_num] = bbbb;
+            LoadScenarioScript.logs[LoadScenarioScript.log_num] = logtext;
             LoadScenarioScript.log_num++;
 
         }
@@ -709,14 +705,14 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
         // log_num = 1 so the next line is logged at index 1.
         if (PlayerPrefs.GetString("base") == "LoadGame")
         {
-            string aaaa = QSaveQLoadScript.instanse.ReturnVoicename();
-            string bbbb = QSaveQLoadScript.instanse.ReturnText();
-            string cccc = QSaveQLoadScript.instanse.ReturnName();
+            string voicename = QSaveQLoadScript.instanse.ReturnVoicename();
+            string logtext = QSaveQLoadScript.instanse.ReturnText();
+            string speaker = QSaveQLoadScript.instanse.ReturnName();
 
-            Debug.Log(aaaa);
-            if (aaaa != string.Empty && aaaa != "empty")
+            Debug.Log(voicename);
+            if (voicename != string.Empty && voicename != "empty")
             {
-                LoadScenarioScript.log_voice[0] = aaaa;
+                LoadScenarioScript.log_voice[0] = voicename;
                 LoadScenarioScript.logs_vs[0] = 1;
             }
             else
@@ -727,13 +723,13 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             LoadScenarioScript.log_num = 1;
 
             // "empty" is the no-name sentinel, so unnamed narration is logged as text only.
-            if (cccc == "empty")
+            if (speaker == "empty")
             {
-                LoadScenarioScript.logs[0] = bbbb;
+                LoadScenarioScript.logs[0] = logtext;
             }
             else
             {
-                LoadScenarioScript.logs[0] = cccc + string.Empty + bbbb;
+                LoadScenarioScript.logs[0] = speaker + logtext;
             }
         }
 
@@ -922,9 +918,9 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
     {
         string[] vs;
         string[] lineList;
-        float xx = 0;
-        float xy = 0;
-        float xz = 0;
+        float red = 0;
+        float green = 0;
+        float blue = 0;
 
         char[] WhiteSpace = new char[] { ' ', '=' };
 
@@ -937,11 +933,11 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             lineList = vs[i].Split(WhiteSpace, System.StringSplitOptions.RemoveEmptyEntries);
             CharaName[i] = lineList[0];
 
-            xx = float.Parse(lineList[1]);
-            xy = float.Parse(lineList[2]);
-            xz = float.Parse(lineList[3]);
+            red = float.Parse(lineList[1]);
+            green = float.Parse(lineList[2]);
+            blue = float.Parse(lineList[3]);
 
-            NameColor[i] = new Color((xx / 255f), (xy / 255f), (xz / 255f), 1f);
+            NameColor[i] = new Color(red / 255f, green / 255f, blue / 255f, 1f);
         }
     }
 
@@ -1374,8 +1370,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             {
                 LoadScenarioScript.ShowTextNumPlus();
 
-                string ccc = LoadScenarioScript.GetShowText();
-
                 show_next_text = true;
                 clickbutton = false;
 
@@ -1766,7 +1760,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 text = LoadScenarioScript.GetShowText();
                 text_num = LoadScenarioScript.GetShowTextLength();
 
-                m_textPos = (LoadScenarioScript.GetShowTextLength());
+                m_textPos = LoadScenarioScript.GetShowTextLength();
 
                 CreateSeScript.instanse.LoadSE("sys_yes");
                 Debug.Log("Skip");
@@ -1898,7 +1892,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
         }
         else if (Input.GetKeyDown(KeyCode.Return) || Input.GetKey(KeyCode.KeypadEnter))
         {
-            string stringjumpname = string.Empty;
 
             if (CursorNum == 1)
             {
@@ -1906,8 +1899,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 wait_select = false;
                 stop_scenario = false;
                 // Choice k jumps to jumpstg[2k−1]. For example, row 3 uses jumpstg[5].
-                stringjumpname = jumpstg[1];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[1]);
                 CallClick();
             }
             else if (CursorNum == 2)
@@ -1915,8 +1907,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 clickbutton = true;
                 wait_select = false;
                 stop_scenario = false;
-                stringjumpname = jumpstg[3];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[3]);
                 CallClick();
             }
             else if (CursorNum == 3)
@@ -1924,8 +1915,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 clickbutton = true;
                 wait_select = false;
                 stop_scenario = false;
-                stringjumpname = jumpstg[5];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[5]);
                 CallClick();
             }
             else if (CursorNum == 4)
@@ -1933,8 +1923,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 clickbutton = true;
                 wait_select = false;
                 stop_scenario = false;
-                stringjumpname = jumpstg[7];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[7]);
                 CallClick();
             }
             else if (CursorNum == 5)
@@ -1942,8 +1931,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 clickbutton = true;
                 wait_select = false;
                 stop_scenario = false;
-                stringjumpname = jumpstg[9];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[9]);
                 CallClick();
             }
             else if (CursorNum == 6)
@@ -1951,8 +1939,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                 clickbutton = true;
                 wait_select = false;
                 stop_scenario = false;
-                stringjumpname = jumpstg[11];
-                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                LoadScenarioScript.SenarioJump(jumpstg[11]);
                 CallClick();
             }
         }
@@ -1999,7 +1986,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             text = LoadScenarioScript.GetShowText();
             text_num = LoadScenarioScript.GetShowTextLength();
 
-            m_textPos = (LoadScenarioScript.GetShowTextLength());
+            m_textPos = LoadScenarioScript.GetShowTextLength();
 
             show_message = text;
 
@@ -2721,7 +2708,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
             // targets and even entries are labels.
             if (wait_select)
             {
-                string stringjumpname = string.Empty;
 
                 if (jumpstg[0] == "15")
                 {
@@ -2746,9 +2732,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[1];
-
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[1]);
                             CallClick();
                         }
                     }
@@ -2761,8 +2745,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[3];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[3]);
                             CallClick();
                         }
                     }
@@ -2778,8 +2761,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[1];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[1]);
                             CallClick();
                         }
                     }
@@ -2792,8 +2774,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[3];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[3]);
                             CallClick();
                         }
                     }
@@ -2806,8 +2787,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[5];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[5]);
                             CallClick();
                         }
                     }
@@ -2823,8 +2803,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[1];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[1]);
                             CallClick();
                         }
                     }
@@ -2837,8 +2816,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[3];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[3]);
                             CallClick();
                         }
                     }
@@ -2851,8 +2829,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[5];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[5]);
                             CallClick();
                         }
                     }
@@ -2865,8 +2842,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[7];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[7]);
                             CallClick();
                         }
                     }
@@ -2883,8 +2859,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[1];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[1]);
                             CallClick();
                         }
                     }
@@ -2897,8 +2872,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[3];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[3]);
                             CallClick();
                         }
                     }
@@ -2911,8 +2885,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[5];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[5]);
                             CallClick();
                         }
                     }
@@ -2926,8 +2899,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[7];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[7]);
                             CallClick();
                         }
                     }
@@ -2940,8 +2912,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[9];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[9]);
                             CallClick();
                         }
                     }
@@ -2954,8 +2925,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                             wait_select = false;
                             stop_scenario = false;
 
-                            stringjumpname = jumpstg[11];
-                            LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                            LoadScenarioScript.SenarioJump(jumpstg[11]);
                             CallClick();
                         }
                     }
@@ -2978,9 +2948,7 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
                                 wait_select = false;
                                 stop_scenario = false;
 
-                                stringjumpname = jumpstg[1 + a * 2];
-
-                                LoadScenarioScript.SenarioJump(string.Empty + stringjumpname);
+                                LoadScenarioScript.SenarioJump(jumpstg[1 + a * 2]);
                                 CallClick();
                             }
                         }
@@ -3106,7 +3074,6 @@ public class CreateMessageWindowGUIScript : MonoBehaviour
     }
     public void ChengeActive(bool sw)
     {
-        bool nyan = sw;
     }
 
     /// <summary>

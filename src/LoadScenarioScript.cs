@@ -93,18 +93,18 @@ public class LoadScenarioScript : MonoBehaviour
     /// </summary>
     static void Select(string[] choice)
     {
-        string[] arrey = new string[100];
+        string[] menu = new string[100];
         int[] flags = new int[100];
-        for (int i = 0; i < 100; i++) { arrey[i] = string.Empty; }
+        for (int i = 0; i < 100; i++) { menu[i] = string.Empty; }
 
-        arrey[0] = (choice.Length + 1).ToString();
+        menu[0] = (choice.Length + 1).ToString();
         for (int i = 0; i < choice.Length; i++)
         {
-            arrey[i + 1] = choice[i];
+            menu[i + 1] = choice[i];
             int label = System.Array.IndexOf(Scenario, choice[i]);
             if (i % 2 == 0 && label != -1 && didread[label] == 1) { flags[i + 1] = 1; }
         }
-        CreateMessageWindowGUIScript.instanse.CallselectdialogDidRead(arrey, flags);
+        CreateMessageWindowGUIScript.instanse.CallselectdialogDidRead(menu, flags);
     }
 
     /// <summary>

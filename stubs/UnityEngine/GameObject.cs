@@ -17,15 +17,6 @@ namespace UnityEngine
             transform = AddComponent<Transform>();
         }
 
-        public static GameObject Find(string name)
-        {
-            foreach (GameObject go in live)
-            {
-                if (go.name == name) { return go; }
-            }
-            return null;
-        }
-
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T();
