@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: layout files, scenario forms and jumps, save data, read marks, the
+/// The rules the window rests on: layout files, scenario forms and jumps, save data, read marks, the
 /// log's bound, menus by keyboard, settings and the buttons' own paths.
 /// </summary>
 public class RuleTests

@@ -4,12 +4,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job of the message window (shared/jobs.md), named by its number.
+/// One test for each thing the message window does for the player, run as the scene runs it.
 /// </summary>
-public class JobTests
+public class WindowTests
 {
     [Fact]
-    public void Job01_StartFromTitleLaysOutWindowAndTypesFirstMessage()
+    public void StartFromTitleLaysOutWindowAndTypesFirstMessage()
     {
         using Game g = new Game();
         string s = g.Start("from GameTitle").Run("frames 120");
@@ -22,7 +22,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job02_ReadOnShowsTypingLineWholeThenGoesOnOverEmptyLines()
+    public void ReadOnShowsTypingLineWholeThenGoesOnOverEmptyLines()
     {
         using Game g = new Game("とても長い一行目のテキストです", "", "二行目", "三行目", "四行目");
         string s = g.Start().Run("frames 6");
@@ -34,7 +34,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job03_NamePlateTakesSpeakerColourOrOtherColourAndHidesForNarration()
+    public void NamePlateTakesSpeakerColourOrOtherColourAndHidesForNarration()
     {
         using Game g = new Game("【ゆきの】やあ", "地の文", "【謎の人】だれ");
         string s = g.Start().Run("frames 20");
@@ -48,7 +48,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job04_HideWindowAndBringItBackWithoutGoingOn()
+    public void HideWindowAndBringItBackWithoutGoingOn()
     {
         using Game g = new Game("一行目", "二行目");
         g.Start().Run("frames 20");
@@ -60,7 +60,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job05_AutoGoesOnEveryFourByAutoSpeedSecondsUntilTurnedOff()
+    public void AutoGoesOnEveryFourByAutoSpeedSecondsUntilTurnedOff()
     {
         using Game g = new Game("一行目", "二行目", "三行目");
         Assert.Contains("Sys_auto_on 1180,525", g.Start().Run("frames 20", "key A"));
@@ -71,7 +71,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job06_CtrlRunsThroughAndKSkipsUntilAClick()
+    public void CtrlRunsThroughAndKSkipsUntilAClick()
     {
         string[] story = Enumerable.Range(0, 80).Select(i => "行" + i).ToArray();
         using Game g = new Game(story);
@@ -90,7 +90,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job07_ChoiceHoverTurnsRowRedAndClickGoesOnAtItsLabel()
+    public void ChoiceHoverTurnsRowRedAndClickGoesOnAtItsLabel()
     {
         using Game g = new Game("問い", "#select *a,左,*b,右", "*a", "左の先", "*b", "右の先");
         string s = g.Start().Run("frames 10", "click 640 300", "frames 5", "move 640 280", "frames 1");
@@ -101,7 +101,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job08_WaitBlanksTheMessageForItsTimeAndAClickCutsItShort()
+    public void WaitBlanksTheMessageForItsTimeAndAClickCutsItShort()
     {
         using Game g = new Game("前", "#wait 1000", "後", "#wait 5000", "最後");
         g.Start().Run("frames 10");
@@ -112,7 +112,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job09_BackgroundChangeFadesToBlackHoldsTheWindowAndFadesIn()
+    public void BackgroundChangeFadesToBlackHoldsTheWindowAndFadesIn()
     {
         using Game g = new Game("前", "#bg street", "後の行です");
         string s = g.Start().Run("frames 10", "click 640 300", "frames 30");
@@ -129,7 +129,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job10_VoicePlaysWithItsLineDucksBgmStopsOnAndRepeats()
+    public void VoicePlaysWithItsLineDucksBgmStopsOnAndRepeats()
     {
         using Game g = new Game("#voice v1", "声の行", "次の行");
         string s = g.Start().Run("frames 20");
@@ -142,7 +142,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job11_QuickSaveAndQuickLoadBackAtTheSavedLine()
+    public void QuickSaveAndQuickLoadBackAtTheSavedLine()
     {
         using Game g = new Game("【ゆきの】一", "二", "三", "四");
         g.Start().Run("frames 10", "key F2", "frames 60");
@@ -159,7 +159,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job12_SaveLoadAndConfigSaveSlot99FadeOutAndAskForTheirScene()
+    public void SaveLoadAndConfigSaveSlot99FadeOutAndAskForTheirScene()
     {
         string[][] jumps = new string[][]
         {
@@ -179,7 +179,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job13_ComingBackRestoresLinePlateAndBacklog()
+    public void ComingBackRestoresLinePlateAndBacklog()
     {
         using Game g = new Game("【ゆきの】一", "二", "【こずえ】三", "四");
         g.Start().Run("frames 10", "click 640 300", "frames 10", "click 640 300", "frames 10", "key S", "frames 60");
@@ -197,7 +197,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job14_SceneReplayStartsAtTheLabelWithSavesOff()
+    public void SceneReplayStartsAtTheLabelWithSavesOff()
     {
         using Game g = new Game("序", "*scene", "場面の行");
         string s = g.Start("jumptarget *scene", "from SceneMode").Run("frames 20");
@@ -210,7 +210,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job15_BacklogShowsLatestEntriesScrollsAndClosesHoldingInput()
+    public void BacklogShowsLatestEntriesScrollsAndClosesHoldingInput()
     {
         using Game g = new Game(Enumerable.Range(0, 80).Select(i => "行" + i).ToArray());
         g.Start().Run("frames 5", "hold LeftControl", "frames 20", "release LeftControl", "frames 10");
@@ -229,7 +229,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job16_EscapeDialogNoGivesInputBackYesAsksForTheTitle()
+    public void EscapeDialogNoGivesInputBackYesAsksForTheTitle()
     {
         using Game g = new Game("一", "二");
         Assert.Contains("label \"タイトルに戻りますか？\"", g.Start().Run("frames 10", "key Escape"));
@@ -242,7 +242,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job17_FullscreenFitsWithBarsAndWindowGoesBackToDesignSize()
+    public void FullscreenFitsWithBarsAndWindowGoesBackToDesignSize()
     {
         using Game g = new Game("一");
         string s = g.Start().Run("frames 5", "fullscreen 1", "frames 6");
@@ -261,7 +261,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job18_HoverShowsOnTextureCaptionAndSound()
+    public void HoverShowsOnTextureCaptionAndSound()
     {
         using Game g = new Game("一");
         string s = g.Start().Run("frames 5", "move 1190 530", "frames 1");
@@ -271,7 +271,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job19_VolumesFromSettingsOnTheFirstFrame()
+    public void VolumesFromSettingsOnTheFirstFrame()
     {
         using Game g = new Game("一");
         string s = g.Start("BGMvol 0.3", "SEvol 0.4", "CVvol 0.5").Run("frames 1");
@@ -281,7 +281,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job20_LayoutFilesPlaceWindowsAndButtonsAndExSet01PicksTheSkin()
+    public void LayoutFilesPlaceWindowsAndButtonsAndExSet01PicksTheSkin()
     {
         using Game g = new Game("一");
         File.WriteAllLines(Path.Combine(g.Dir, "system", "poswindow.txt"), new[] { "MesWin = 10 400", "Auto = 500 300", "Log = 30 40", "Repeat = 30 70" });
@@ -295,7 +295,7 @@ public class JobTests
     }
 
     [Fact]
-    public void Job21_CallsFromOtherScripts()
+    public void CallsFromOtherScripts()
     {
         using Game g = new Game("一", "二", "三", "四");
         g.Start().Run("frames 10");
